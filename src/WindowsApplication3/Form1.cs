@@ -1197,7 +1197,7 @@ namespace WindowsApplication1
 
 			string path = intName + "\\" + TextBox6.Text + ".html";
 
-			if(intName == "C:\\")
+			if(intName == "C:\\" || Directory.Exists(intName))
 			{
 				if(File.Exists(path) == true)
 				{
@@ -1218,11 +1218,8 @@ namespace WindowsApplication1
 			}
 			else
 			{
-				if(Directory.Exists(intName + "\\" + TextBox6.Text) == false)
-				{
-					MessageBox.Show("保存先が正しくありません", "エラー");
-					return;
-				}
+				MessageBox.Show("保存先が正しくありません", "エラー");
+				return;
 			}
 
 			string hp = intName + "\\" + ".htaccess";
@@ -1245,7 +1242,7 @@ namespace WindowsApplication1
 
 			StreamWriter sw = new StreamWriter(path, false, System.Text.Encoding.Default);
 
-			data1 = "<?xml version=" + "\"" + "1.0" + "\"" + "?>" + "\r\n" + "<!DOCTYPE html PUBLIC " + "\"" + "-//W3C//DTD XHTML Basic 1.0//EN" + "\"" + "\r\n" + "\"" + "http://www.w3.org/TR/xhtml-basic/xhtml-basic10.dtd" + "\"" + ">" + "\r\n" + "<html xmlns=" + "\"" + "http://www.w3.org/1999/xhtml" + "\"" + " xml:lang=" + "\"" + "ja" + "\"" + " lang=" + "\"" + "ja" + "\"" + ">" + "\r\n" + "<head>" + "\r\n" + "<title>" + TextBox7.Text + "</title>" + "\r\n" + "<meta http-equiv=" + "\"" + "Cache-Control" + "\"" + " content=" + "\"" + "no-cache" + "\"" + " " + "/>" + "\r\n" + "<meta" + "&" + "\"" + " name=" + "\"" + "vnd.up.markable" + "\"" + " content=" + "\"" + "false" + "\"" + " /" + ">" + "\r\n" + "</head>" + "\r\n" + "<body>" + "\r\n";
+			data1 = "<?xml version=" + "\"" + "1.0" + "\"" + "?>" + "\r\n" + "<!DOCTYPE html PUBLIC " + "\"" + "-//W3C//DTD XHTML Basic 1.0//EN" + "\"" + "\r\n" + "\"" + "http://www.w3.org/TR/xhtml-basic/xhtml-basic10.dtd" + "\"" + ">" + "\r\n" + "<html xmlns=" + "\"" + "http://www.w3.org/1999/xhtml" + "\"" + " xml:lang=" + "\"" + "ja" + "\"" + " lang=" + "\"" + "ja" + "\"" + ">" + "\r\n" + "<head>" + "\r\n" + "<title>" + TextBox7.Text + "</title>" + "\r\n" + "<meta http-equiv=" + "\"" + "Cache-Control" + "\"" + " content=" + "\"" + "no-cache" + "\"" + " " + "/>" + "\r\n" + "<meta" + " name=" + "\"" + "vnd.up.markable" + "\"" + " content=" + "\"" + "false" + "\"" + " /" + ">" + "\r\n" + "</head>" + "\r\n" + "<body>" + "\r\n";
 
 			data3 = "</body>" + "\r\n" + "</html>";
 
