@@ -1040,6 +1040,11 @@ namespace WindowsApplication1
 			FileInfo fi;
 			string name;
 			string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
+			if(!File.Exists(files[0]))
+			{
+				MessageBox.Show("ファイルをD&Dして下さい", "エラー");
+				return;
+			}
 
 			fi = new FileInfo(files[0]);
 			long cn = fi.Length;
@@ -1066,6 +1071,12 @@ namespace WindowsApplication1
 		if(string.IsNullOrEmpty(TextBox3.Text))
 			{
 				MessageBox.Show("ファイルをD&Dして下さい", "エラー");
+				return;
+			}
+			double num;
+			if(!double.TryParse(TextBox5.Text, out num))
+			{
+				MessageBox.Show("番号を数字で入力して下さい", "エラー");
 				return;
 			}
 			if(RadioButton1.Checked == true)
@@ -1097,6 +1108,11 @@ namespace WindowsApplication1
 		
 			if(CheckBox1.Checked == true)
 			{
+				if(!double.TryParse(TextBox3.Text, out num))
+				{
+					MessageBox.Show("ファイルサイズが正しくありません", "エラー");
+					return;
+				}
 				if(Convert.ToDouble(TextBox3.Text) > 143360)
 				{
 					MessageBox.Show("サイズオーバーです", "エラー");

@@ -37,6 +37,10 @@ namespace WindowsApplication3.Tests
 			Assert.Equal("1234", Form.TextBox3.Text);
 			Assert.Equal("着うた", Form.TextBox4.Text);
 			Assert.Equal(Url + "%92%85%82%a4%82%bd.3g2", Form.TextBox1.Text);
+
+			Directory.CreateDirectory(Path.Combine(Folder, "dir"));
+			Assert.Equal(new[] { "ファイルをD&Dして下さい" }, Dialogs(() => Drop(Path.Combine(Folder, "dir"))));
+			Assert.Equal("1234", Form.TextBox3.Text);
 		}
 
 		[Fact]
@@ -73,6 +77,10 @@ namespace WindowsApplication3.Tests
 			Drop(NewFile("b.3g2", 143361));
 			Assert.Equal(new[] { "サイズオーバーです" }, Dialogs(() => Form.Button1.PerformClick()));
 			Assert.Equal(Tag(1, "a", "a.3g2", "video/3gpp2", "yes", "devmpzz", 143360), Output);
+
+			Form.TextBox3.Text = "1KB";
+			Assert.Equal(new[] { "ファイルサイズが正しくありません" }, Dialogs(() => Form.Button1.PerformClick()));
+			Assert.Equal(Tag(1, "a", "a.3g2", "video/3gpp2", "yes", "devmpzz", 143360), Output);
 		}
 
 		[Fact]
@@ -100,6 +108,11 @@ namespace WindowsApplication3.Tests
 			Assert.Equal(new[] { "ファイルタイプをチェックしてください。" }, Dialogs(() => Form.Button1.PerformClick()));
 			Assert.Equal("", Form.RichTextBox1.Text);
 			Assert.Equal("1", Form.TextBox5.Text);
+
+			Form.RadioButton1.Checked = true;
+			Form.TextBox5.Text = "";
+			Assert.Equal(new[] { "番号を数字で入力して下さい" }, Dialogs(() => Form.Button1.PerformClick()));
+			Assert.Equal("", Form.RichTextBox1.Text);
 		}
 
 		[Fact]
