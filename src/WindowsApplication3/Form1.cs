@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Text;
 using System.IO;
-using Microsoft.VisualBasic;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Diagnostics;
-using Microsoft.VisualBasic.CompilerServices;
 
 
 namespace WindowsApplication1
