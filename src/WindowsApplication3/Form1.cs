@@ -1045,19 +1045,15 @@ namespace WindowsApplication1
 			}
 
 			fi = new FileInfo(files[0]);
-			long cn = fi.Length;
-			TextBox3.Text = Convert.ToString(cn);
+			TextBox3.Text = Convert.ToString(fi.Length);
 
-			string strExtTmp = Path.GetFileNameWithoutExtension(files[0]);
 			name = Path.GetFileName(files[0]);
 
-			TextBox4.Text = strExtTmp;
+			TextBox4.Text = Path.GetFileNameWithoutExtension(files[0]);
 
-			 var objBinary = (Encoding.GetEncoding("shift-jis")).GetBytes(name);
-            string str;
-			str = System.Web.HttpUtility.UrlEncode(objBinary);
+			byte[] objBinary = Encoding.GetEncoding("shift-jis").GetBytes(name);
 
-			TextBox1.Text = intURL + str;
+			TextBox1.Text = intURL + System.Web.HttpUtility.UrlEncode(objBinary);
 		}
 
 
@@ -1133,8 +1129,7 @@ namespace WindowsApplication1
 				}
 				else
 				{
-					string tmp = RichTextBox1.Text;
-					data = tmp + "\r\n" + data;
+					data = RichTextBox1.Text + "\r\n" + data;
 					RichTextBox1.Text = data;
 				}
 			}
@@ -1154,7 +1149,7 @@ namespace WindowsApplication1
 		private void Form1_Load(System.Object sender, System.EventArgs e)
 		{
 			MaximizeBox = false;
-			No = Convert.ToString(0);
+			No = "0";
 			// read a value of the initial file
 			disp();
 
@@ -1183,7 +1178,7 @@ namespace WindowsApplication1
 			GetPrivateProfileString("Save", "Name", "C:\\", HP, HP.Capacity, path);
 			GetPrivateProfileString("UserSetting", "Tag1", "", Tag, Tag.Capacity, path);
 			GetPrivateProfileString("UserSetting", "Tag2", "", Tag2, Tag.Capacity, path);
-			GetPrivateProfileString("Save", "htaccess", Convert.ToString(0), htac, htac.Capacity, path);
+			GetPrivateProfileString("Save", "htaccess", "0", htac, htac.Capacity, path);
 
 			intURL = Save.ToString();
 			intName = HP.ToString();
@@ -1201,8 +1196,6 @@ namespace WindowsApplication1
 
 		private void Button3_Click(System.Object sender, System.EventArgs e)
 		{
-			string loc;
-
 			if(string.IsNullOrEmpty(RichTextBox1.Text))
 			{
 				MessageBox.Show("出力すのものがありません", "エラー");
@@ -1241,8 +1234,7 @@ namespace WindowsApplication1
 			if(Convert.ToDouble(frg) == 1)
 			{
 				StreamWriter sw = new StreamWriter(hp, false, System.Text.Encoding.Default);
-				loc = "AddType application/x-mpeg .amc" + "\r\n" + "AddType video/3gpp2 .3g2" + "\r\n" + "AddType audio/3gpp2 .3g2 ";
-				sw.WriteLine(loc);
+				sw.WriteLine("AddType application/x-mpeg .amc" + "\r\n" + "AddType video/3gpp2 .3g2" + "\r\n" + "AddType audio/3gpp2 .3g2 ");
 				sw.Flush();
 				sw.Close();
 			}

@@ -281,7 +281,7 @@ namespace WindowsApplication1
 			StringBuilder htac = new StringBuilder();
 			Form1.GetPrivateProfileString("Save", "URL", "http://", Save, Save.Capacity, path);
 			Form1.GetPrivateProfileString("Save", "Name", "C:\\", HP, HP.Capacity, path);
-			Form1.GetPrivateProfileString("Save", "htaccess", Convert.ToString(0), htac, htac.Capacity, path);
+			Form1.GetPrivateProfileString("Save", "htaccess", "0", htac, htac.Capacity, path);
 
 			TextBox1.Text = Save.ToString();
 			TextBox2.Text = HP.ToString();
