@@ -660,11 +660,11 @@ namespace WindowsApplication1
 		}
 
 		private string No;
-		private string intURL;
-		private string intName;
+		private string baseURL;
+		private string saveFolder;
 		private string Usertag;
 		private string Usertag2;
-		private string frg;
+		private string htaccess;
 
 		public Form1()
 		{
@@ -1053,7 +1053,7 @@ namespace WindowsApplication1
 
 			byte[] objBinary = Encoding.GetEncoding("shift-jis").GetBytes(name);
 
-			TextBox1.Text = intURL + System.Web.HttpUtility.UrlEncode(objBinary);
+			TextBox1.Text = baseURL + System.Web.HttpUtility.UrlEncode(objBinary);
 		}
 
 
@@ -1061,7 +1061,7 @@ namespace WindowsApplication1
 
         private void Button1_Click(System.Object sender, System.EventArgs e)
 		{
-			string tg, fileurl, aim;
+			string disposition, type, copyright;
 		if(string.IsNullOrEmpty(TextBox3.Text))
 			{
 				MessageBox.Show("ファイルをD&Dして下さい", "エラー");
@@ -1075,22 +1075,22 @@ namespace WindowsApplication1
 			}
 			if(RadioButton1.Checked == true)
 			{
-				tg = "devmpzz";
-				fileurl = "video/3gpp2";
+				disposition = "devmpzz";
+				type = "video/3gpp2";
 				No = TextBox5.Text;
 				TextBox5.Text = Convert.ToString(Convert.ToDouble(No) + 1);
 			}
 			else if(RadioButton2.Checked == true)
 			{
-				tg = "devdl1bq";
-				fileurl = "application/x-mpeg";
+				disposition = "devdl1bq";
+				type = "application/x-mpeg";
 				No = TextBox5.Text;
 				TextBox5.Text = Convert.ToString(Convert.ToDouble(No) + 1);
 			}
 			else if(RadioButton3.Checked == true)
 			{
-				tg = "devdl1m";
-				fileurl = "application/x-mpeg";
+				disposition = "devdl1m";
+				type = "application/x-mpeg";
 				No = TextBox5.Text;
 				TextBox5.Text = Convert.ToString(Convert.ToDouble(No) + 1);
 			}
@@ -1112,14 +1112,14 @@ namespace WindowsApplication1
 					MessageBox.Show("サイズオーバーです", "エラー");
 					return;
 				}
-				aim = "yes";
+				copyright = "yes";
 			}
 			else
 			{
-				aim = "no";
+				copyright = "no";
 			}
 
-			string data = No + "." + TextBox4.Text + "<br>" + "\r\n" + "<object data=" + "\"" + TextBox1.Text + "\"" + " " + "type=" + "\"" + fileurl + "\"" + " " + "copyright=" + "\"" + aim + "\"" + " " +  "standby=" + "\"" +  TextBox2.Text + "\"" + " " + "> " + "\r\n" + "<param name=" + "\"" + "disposition" + "\"" + " " + "value="  + "\"" + tg + "\"" + " " + "valuetype=" + "\"" + "data" + "\"" + "/>" + "\r\n" + "<param name=" + "\"" + "size" + "\"" + " " + "value=" + "\"" + TextBox3.Text + "\"" + " " + "valuetype=" + "\"" +"data" + "\""  + "/>" + "\r\n" + "<param name=" + "\"" + "title" + "\"" + " " + "value=" + "\"" + TextBox4.Text + "\"" + " " + "valuetype=" + "\"" + "data" + "\"" + "/>" + "\r\n" + "</object>" + "<br>";
+			string data = No + "." + TextBox4.Text + "<br>" + "\r\n" + "<object data=" + "\"" + TextBox1.Text + "\"" + " " + "type=" + "\"" + type + "\"" + " " + "copyright=" + "\"" + copyright + "\"" + " " +  "standby=" + "\"" +  TextBox2.Text + "\"" + " " + "> " + "\r\n" + "<param name=" + "\"" + "disposition" + "\"" + " " + "value="  + "\"" + disposition + "\"" + " " + "valuetype=" + "\"" + "data" + "\"" + "/>" + "\r\n" + "<param name=" + "\"" + "size" + "\"" + " " + "value=" + "\"" + TextBox3.Text + "\"" + " " + "valuetype=" + "\"" +"data" + "\""  + "/>" + "\r\n" + "<param name=" + "\"" + "title" + "\"" + " " + "value=" + "\"" + TextBox4.Text + "\"" + " " + "valuetype=" + "\"" + "data" + "\"" + "/>" + "\r\n" + "</object>" + "<br>";
 
 			if(CheckBox2.Checked == true)
 			{
@@ -1153,7 +1153,7 @@ namespace WindowsApplication1
 			// read a value of the initial file
 			disp();
 
-			if(intURL == "http://")
+			if(baseURL == "http://")
 			{
 				Form2 f2 = new Form2();
 				f2.ShowDialog();
@@ -1168,24 +1168,24 @@ namespace WindowsApplication1
 			string path = Directory.GetCurrentDirectory();
 			path = path + "\\setting.ini";
 			// return value
-			StringBuilder Save = new StringBuilder(100);
-			StringBuilder HP = new StringBuilder(100);
+			StringBuilder URL = new StringBuilder(100);
+			StringBuilder Folder = new StringBuilder(100);
 			StringBuilder Tag = new StringBuilder(500);
 			StringBuilder Tag2 = new StringBuilder(500);
 			StringBuilder htac = new StringBuilder();
 			// read a file
-			GetPrivateProfileString("Save", "URL", "http://", Save, Save.Capacity, path);
-			GetPrivateProfileString("Save", "Name", "C:\\", HP, HP.Capacity, path);
+			GetPrivateProfileString("Save", "URL", "http://", URL, URL.Capacity, path);
+			GetPrivateProfileString("Save", "Name", "C:\\", Folder, Folder.Capacity, path);
 			GetPrivateProfileString("UserSetting", "Tag1", "", Tag, Tag.Capacity, path);
 			GetPrivateProfileString("UserSetting", "Tag2", "", Tag2, Tag.Capacity, path);
 			GetPrivateProfileString("Save", "htaccess", "0", htac, htac.Capacity, path);
 
-			intURL = Save.ToString();
-			intName = HP.ToString();
+			baseURL = URL.ToString();
+			saveFolder = Folder.ToString();
 			Usertag = Tag.ToString();
 			Usertag2 = Tag2.ToString();
-			frg = htac.ToString();
-			TextBox1.Text = intURL;
+			htaccess = htac.ToString();
+			TextBox1.Text = baseURL;
 		}
 
 		private void Button2_Click(System.Object sender, System.EventArgs e)
@@ -1202,9 +1202,9 @@ namespace WindowsApplication1
 				return;
 			}
 
-			string path = intName + "\\" + TextBox6.Text + ".html";
+			string path = saveFolder + "\\" + TextBox6.Text + ".html";
 
-			if(intName == "C:\\" || Directory.Exists(intName))
+			if(saveFolder == "C:\\" || Directory.Exists(saveFolder))
 			{
 				if(File.Exists(path) == true)
 				{
@@ -1229,11 +1229,11 @@ namespace WindowsApplication1
 				return;
 			}
 
-			string hp = intName + "\\" + ".htaccess";
+			string htaccessPath = saveFolder + "\\" + ".htaccess";
 
-			if(Convert.ToDouble(frg) == 1)
+			if(Convert.ToDouble(htaccess) == 1)
 			{
-				StreamWriter sw = new StreamWriter(hp, false, System.Text.Encoding.Default);
+				StreamWriter sw = new StreamWriter(htaccessPath, false, System.Text.Encoding.Default);
 				sw.WriteLine("AddType application/x-mpeg .amc" + "\r\n" + "AddType video/3gpp2 .3g2" + "\r\n" + "AddType audio/3gpp2 .3g2 ");
 				sw.Flush();
 				sw.Close();
@@ -1243,7 +1243,7 @@ namespace WindowsApplication1
 
 		public void output()
 		{
-			string path = intName + "\\" + TextBox6.Text + ".html";
+			string path = saveFolder + "\\" + TextBox6.Text + ".html";
 			string data1, data2, data3;
 
 			StreamWriter sw = new StreamWriter(path, false, System.Text.Encoding.Default);

@@ -276,15 +276,15 @@ namespace WindowsApplication1
 		{
 			string path = Directory.GetCurrentDirectory();
 			path = path + "\\setting.ini";
-			StringBuilder Save = new StringBuilder(100);
-			StringBuilder HP = new StringBuilder(100);
+			StringBuilder URL = new StringBuilder(100);
+			StringBuilder Folder = new StringBuilder(100);
 			StringBuilder htac = new StringBuilder();
-			Form1.GetPrivateProfileString("Save", "URL", "http://", Save, Save.Capacity, path);
-			Form1.GetPrivateProfileString("Save", "Name", "C:\\", HP, HP.Capacity, path);
+			Form1.GetPrivateProfileString("Save", "URL", "http://", URL, URL.Capacity, path);
+			Form1.GetPrivateProfileString("Save", "Name", "C:\\", Folder, Folder.Capacity, path);
 			Form1.GetPrivateProfileString("Save", "htaccess", "0", htac, htac.Capacity, path);
 
-			TextBox1.Text = Save.ToString();
-			TextBox2.Text = HP.ToString();
+			TextBox1.Text = URL.ToString();
+			TextBox2.Text = Folder.ToString();
 			CheckBox1.Checked = Convert.ToDouble(htac.ToString()) == 1;
 		}
 
