@@ -1102,12 +1102,13 @@ namespace WindowsApplication1
 		
 			if(CheckBox1.Checked == true)
 			{
-				if(!double.TryParse(TextBox3.Text, out num))
+				double size;
+				if(!double.TryParse(TextBox3.Text, out size))
 				{
 					MessageBox.Show("ファイルサイズが正しくありません", "エラー");
 					return;
 				}
-				if(Convert.ToDouble(TextBox3.Text) > 143360)
+				if(size > 143360)
 				{
 					MessageBox.Show("サイズオーバーです", "エラー");
 					return;
